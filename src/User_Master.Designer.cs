@@ -1,3 +1,6 @@
+using RenlaBex;
+using RenlaBex.Wins;
+
 partial class User_Master
 {
     private System.ComponentModel.IContainer components = null;

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using RenlaBex;
+using RenlaBex.Wins;
 
 public partial class User_Master : ELVARODataFormTemplate
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using RenlaBex.Wins;
 namespace RenlaBex {
     public class ELVARODataFormTemplate : Form {
         #region Variable Declaration

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using RenlaBex.Wins;
 
 namespace RenlaBex
 {

@@ -2,6 +2,8 @@ using System;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows.Forms;
+using RenlaBex;
+using RenlaBex.Wins;
 
 namespace ZallaRio
 {

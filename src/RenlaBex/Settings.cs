@@ -69,6 +69,7 @@ namespace RenlaBex
             this.Password.PasswordChar = '*';
             AddRow(this.elvaroLabel5, "Table Name", this.Table_Name, "Table_Name", 4);
             AddRow(this.elvaroLabel6, "Data Datewise", this.Data_Datewise, "Data_Datewise", 5);
+            this.Data_Datewise.DropDownStyle = ComboBoxStyle.DropDownList;
             this.Data_Datewise.Items.AddRange(new object[] { "Yes", "No" });
             // 
             // btnSave

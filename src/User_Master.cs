@@ -29,6 +29,10 @@ public partial class User_Master : ELVARODataFormTemplate
 
             FillSearchCombobox(this, ref Search_In);
             ButtonCommand("New");
+            // Under Mono the name box gains and loses the focus while the form is being shown; the
+            // name is checked on leaving only once the form is shown.
+            User_Name.Leave -= User_Name_Leave;
+            Shown += delegate { User_Name.Leave += User_Name_Leave; };
         }
         catch (Exception ex)
         {
@@ -442,7 +446,7 @@ public partial class User_Master : ELVARODataFormTemplate
                     return;
                 }
                 currentPosition = Convert.ToInt32(dtTemp.Rows[0][0].ToString());
-                GetData(SqlString);
+                GetData(SQLCondition);
                 this.DisplayData();
                 break;
             case "FindCancel":

@@ -32,6 +32,15 @@ namespace RenlaBex.Tests
             ((ToolStripMenuItem)main.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
         }
 
+        /// <summary>Opens an MDI child through its menu item; returns it and the messages shown.</summary>
+        public static Form Child(MainFrom main, string menu, List<string> messages = null)
+        {
+            var texts = Run(() => Menu(main, menu));
+            if (messages != null)
+                messages.AddRange(texts);
+            return main.MdiChildren.Last();
+        }
+
         /// <summary>
         /// Runs the action; each message box shown meanwhile is answered in turn with the answers
         /// (OK once they run out) and its text returned; each other modal form is handed to onForm.

@@ -121,7 +121,7 @@ namespace RenlaBex.Tests
         public static string AddUser(string prefix, bool canImport)
         {
             Program.ConnectionString = Connection();
-            string user = prefix + DateTime.Now.Ticks;
+            string user = prefix.Length > 12 ? prefix : prefix + DateTime.Now.Ticks;
             Dal.RunSqlCommand("INSERT INTO User_Master (User_Name,Password,Can_Import_Data) Values('" + user + "',EncryptByPassPhrase('PASSPHRASE_PLACEHOLDER','" + user + "'),'" + canImport + "')");
             return user;
         }

@@ -43,12 +43,14 @@ namespace RenlaBex.Tests
 
         /// <summary>
         /// Runs the action; each message box shown meanwhile is answered in turn with the answers
-        /// (OK once they run out) and its text returned; each other modal form is handed to onForm.
+        /// (OK once they run out) and its text returned; each other modal form is handed to onForm,
+        /// from the form's message loop (Mono does not tick a timer again while its tick runs).
         /// </summary>
         public static List<string> Run(Action action, Action<Form> onForm, params DialogResult[] answers)
         {
             var texts = new List<string>();
             var seen = new HashSet<Form>();
+            Exception failure = null;
             var timer = new Timer { Interval = 30 };
             timer.Tick += delegate
             {
@@ -63,7 +65,18 @@ namespace RenlaBex.Tests
                         form.DialogResult = texts.Count <= answers.Length ? answers[texts.Count - 1] : DialogResult.OK;
                     }
                     else if (onForm != null)
-                        onForm(form);
+                        form.BeginInvoke((MethodInvoker)delegate
+                        {
+                            try
+                            {
+                                onForm(form);
+                            }
+                            catch (Exception e)
+                            {
+                                failure = e;
+                                form.Close();
+                            }
+                        });
                 }
             };
             timer.Start();
@@ -71,6 +84,8 @@ namespace RenlaBex.Tests
             {
                 action();
                 Pump();
+                if (failure != null)
+                    throw new Exception("answering a dialog failed", failure);
             }
             finally
             {

@@ -64,7 +64,7 @@ namespace RenlaBex
             try
             {
                 updateProgressBar(1);
-                string directoryPath = CSVFilePath.Substring(0, CSVFilePath.LastIndexOf("\\"));
+                string directoryPath = Path.GetDirectoryName(CSVFilePath);
                 string filename = Path.GetFileName(CSVFilePath);
 
                 // Jet's text driver treats the folder as the database and the file name as the
@@ -167,6 +167,13 @@ namespace RenlaBex
                     return;
                 }
 
+                // Values are read at the positions of the matched header columns.
+                int iServiceAreaCode = customerInformationData.Columns[strServiceAreaCodeColName].Ordinal;
+                int iPhone_No = customerInformationData.Columns[strPhone_NoColName].Ordinal;
+                int iPreferences = customerInformationData.Columns[strPreferencesColName].Ordinal;
+                int iOpstype = customerInformationData.Columns[strOpstype_ColName].Ordinal;
+                int iPhone_Type = customerInformationData.Columns[strPhone_Type_ColName].Ordinal;
+
                 updateProgressBar(1);
 
                 // Each line adds 100/fileLines percent to an accumulator. With 400 lines that is
@@ -215,10 +222,9 @@ namespace RenlaBex
                             line = str.ReadLine();
                             string data = line.Replace("\"", "");
                             // The split is a plain comma split after all double quotes are
-                            // stripped. Columns are read by position 0 to 4, so the file must list
-                            // them in that order whatever the header names are. A quoted field
-                            // containing a comma shifts the later columns. A short line throws
-                            // IndexOutOfRangeException and aborts the import.
+                            // stripped. Each column is read at the position of its header name. A
+                            // quoted field containing a comma shifts the later columns. A short
+                            // line throws IndexOutOfRangeException and aborts the import.
                             string[] temp2 = data.Split(','); // Line of data is entered to a string array.
 
                             // Every row gets unique parameter names built from the running record
@@ -226,11 +232,11 @@ namespace RenlaBex
                             // therefore share one command without colliding. reccount is never
                             // reset, so names stay unique across flushes as well.
                             string prefix = "@r" + reccount + "_";
-                            cmd.Parameters.AddWithValue(prefix + "area", ELVAROHelper.StringToInt(temp2[0]));
-                            cmd.Parameters.AddWithValue(prefix + "phone", temp2[1]);
-                            cmd.Parameters.AddWithValue(prefix + "pref", temp2[2]);
-                            cmd.Parameters.AddWithValue(prefix + "ops", temp2[3]);
-                            cmd.Parameters.AddWithValue(prefix + "type", ELVAROHelper.StringToInt(temp2[4]));
+                            cmd.Parameters.AddWithValue(prefix + "area", ELVAROHelper.StringToInt(temp2[iServiceAreaCode]));
+                            cmd.Parameters.AddWithValue(prefix + "phone", temp2[iPhone_No]);
+                            cmd.Parameters.AddWithValue(prefix + "pref", temp2[iPreferences]);
+                            cmd.Parameters.AddWithValue(prefix + "ops", temp2[iOpstype]);
+                            cmd.Parameters.AddWithValue(prefix + "type", ELVAROHelper.StringToInt(temp2[iPhone_Type]));
 
                             // The mode comes from SettingsDAL.DataDatewise. When it is false, each
                             // row is upserted keyed on Phone_Numbers. When it is true, rows are
@@ -312,10 +318,9 @@ namespace RenlaBex
 
 
 
-                // The success message is written only when the processed count equals the row
-                // count of customerInformationData. That table was filled by a SELECT TOP 1, so it
-                // holds at most one row.
-                if (reccount == customerInformationData.Rows.Count)
+                // The success message is written only when every data line (the file's lines less
+                // the header) was processed.
+                if (reccount == fileLines - 1)
                     traceMessage(reccount + " Records(s) processed from file "
                         + filename + " successfully!!");
             }

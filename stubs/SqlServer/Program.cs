@@ -70,7 +70,7 @@ sealed class Server
     {
         if (statement is IfElse branch)
         {
-            using var condition = new NpgsqlCommand(TSql.Condition(branch.Condition, Schema, null).Sql, connection);
+            using var condition = new NpgsqlCommand(TSql.Condition(branch.Condition, null).Sql, connection);
             Statement chosen = Convert.ToInt32(condition.ExecuteScalar()) == 1 ? branch.Then : branch.Else;
             if (chosen != null) Run(chosen, connection);
             return;

@@ -198,7 +198,7 @@ static class TSql
     }
 
     /// <summary>The condition of an IF as a query that returns 1 or 0.</summary>
-    public static PgCommand Condition(List<Token> condition, Schema schema, decimal? identity)
+    public static PgCommand Condition(List<Token> condition, decimal? identity)
     {
         var command = new PgCommand { Verb = "SELECT" };
         command.Sql = "SELECT CASE WHEN " + Rewrite(condition, 0, condition.Count, command, identity) + " THEN 1 ELSE 0 END";
@@ -254,7 +254,7 @@ static class TSql
             {
                 int close = Close(t, i + 1, end);
                 List<string> args = Arguments(t, i + 2, close, command, identity);
-                text = Function(k.Text.ToUpperInvariant(), args, t, i + 2, close);
+                text = Function(k.Text.ToUpperInvariant(), args, i + 2);
                 if (text != null)
                 {
                     Append(sb, text);
@@ -291,7 +291,7 @@ static class TSql
         }
         return sb.ToString();
 
-        string Function(string name, List<string> args, List<Token> tokens, int from, int to)
+        string Function(string name, List<string> args, int from)
         {
             switch (name)
             {
@@ -315,7 +315,7 @@ static class TSql
                         };
                         return "to_char(" + args[1] + ", '" + format + "')";
                     }
-                    return "CAST(" + args[1] + " AS " + CastType(tokens, from) + ")";
+                    return "CAST(" + args[1] + " AS " + CastType(t, from) + ")";
                 default:
                     return null;
             }

@@ -232,7 +232,7 @@ sealed class TdsSession
     {
         if (statement is IfElse branch)
         {
-            PgCommand condition = TSql.Condition(branch.Condition, server.Schema, identity);
+            PgCommand condition = TSql.Condition(branch.Condition, identity);
             bool holds;
             using (NpgsqlCommand command = Command(condition, parameters))
                 holds = Convert.ToInt32(command.ExecuteScalar()) == 1;
@@ -258,11 +258,11 @@ sealed class TdsSession
             else if (reader.FieldCount > 0)
                 Results(reader, tokens, w, done);
             else
-                w.Done(done, DoneMore | DoneCount, Command(translated.Verb), Math.Max(reader.RecordsAffected, 0));
+                w.Done(done, DoneMore | DoneCount, CurrentCommand(translated.Verb), Math.Max(reader.RecordsAffected, 0));
         }
     }
 
-    static ushort Command(string verb) => verb switch { "INSERT" => 0xC3, "DELETE" => 0xC4, "UPDATE" => 0xC5, "SELECT" => 0xC1, _ => 0 };
+    static ushort CurrentCommand(string verb) => verb switch { "INSERT" => 0xC3, "DELETE" => 0xC4, "UPDATE" => 0xC5, "SELECT" => 0xC1, _ => 0 };
 
     /// <summary>Strings go untyped, so that PostgreSQL types each from where it stands.</summary>
     NpgsqlCommand Command(PgCommand translated, Dictionary<string, object> parameters)
@@ -303,7 +303,7 @@ sealed class TdsSession
         }
         var types = new Type[count];
         var scales = new int[count];
-        var long_ = new bool[count];
+        var plp = new bool[count];
         for (int i = 0; i < count; i++)
         {
             Type type = reader.GetFieldType(i);
@@ -316,8 +316,8 @@ sealed class TdsSession
                 object v = row[i];
                 if (v is DBNull) continue;
                 if (v is decimal d) scales[i] = Math.Max(scales[i], (decimal.GetBits(d)[3] >> 16) & 0xFF);
-                if (types[i] == typeof(string) && Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture).Length > 4000) long_[i] = true;
-                if (v is byte[] bytes && bytes.Length > 8000) long_[i] = true;
+                if (types[i] == typeof(string) && Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture).Length > 4000) plp[i] = true;
+                if (v is byte[] bytes && bytes.Length > 8000) plp[i] = true;
             }
         }
 
@@ -334,8 +334,8 @@ sealed class TdsSession
             else if (t == typeof(DateTime)) { w.U8(0x6F); w.U8(8); }
             else if (t == typeof(decimal)) { w.U8(0x6A); w.U8(17); w.U8(38); w.U8((byte)scales[i]); }
             else if (t == typeof(double)) { w.U8(0x6D); w.U8(8); }
-            else if (t == typeof(byte[])) { w.U8(0xA5); w.U16(long_[i] ? (ushort)0xFFFF : (ushort)8000); }
-            else { w.U8(0xE7); w.U16(long_[i] ? (ushort)0xFFFF : (ushort)8000); w.Bytes(Collation); }
+            else if (t == typeof(byte[])) { w.U8(0xA5); w.U16(plp[i] ? (ushort)0xFFFF : (ushort)8000); }
+            else { w.U8(0xE7); w.U16(plp[i] ? (ushort)0xFFFF : (ushort)8000); w.Bytes(Collation); }
             w.BVarChar(TSql.Spell(reader.GetName(i), statement, server.Schema));
         }
 
@@ -343,7 +343,7 @@ sealed class TdsSession
         {
             w.U8(0xD1);
             for (int i = 0; i < count; i++)
-                WriteValue(w, types[i], row[i], scales[i], long_[i]);
+                WriteValue(w, types[i], row[i], scales[i], plp[i]);
         }
         w.Done(done, DoneMore | DoneCount, 0xC1, rows.Count);
     }
@@ -481,7 +481,7 @@ sealed class Reader
             case 0x38: return I32();
             case 0x7F: return BitConverter.ToInt64(Take(8));
             case 0x3E: return BitConverter.ToDouble(Take(8));
-            case 0x3D: return DateTimeValue(8);
+            case 0x3D: return DateTimeValue(Take(8));
             case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x24:
                 {
                     U8();
@@ -491,7 +491,7 @@ sealed class Reader
                     if (type == 0x68) return b[0] != 0;
                     if (type == 0x6D) return length == 4 ? BitConverter.ToSingle(b) : BitConverter.ToDouble(b);
                     if (type == 0x24) return new Guid(b).ToString();
-                    if (type == 0x6F) { p -= length; return DateTimeValue(length); }
+                    if (type == 0x6F) return DateTimeValue(b);
                     return length switch { 1 => (int)b[0], 2 => (int)BitConverter.ToInt16(b), 4 => BitConverter.ToInt32(b), _ => BitConverter.ToInt64(b) };
                 }
             case 0x6A: case 0x6C:
@@ -541,12 +541,12 @@ sealed class Reader
         }
     }
 
-    object DateTimeValue(int length)
+    /// <summary>datetime (days since 1900 and 1/300 seconds) or smalldatetime (days and minutes).</summary>
+    static object DateTimeValue(byte[] b)
     {
-        if (length == 4)
-            return new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(m, p)).AddMinutes(BitConverter.ToUInt16(m, (p += 4) - 2));
-        int days = I32();
-        uint ticks = (uint)I32();
-        return new DateTime(1900, 1, 1).AddDays(days).AddMilliseconds(Math.Round(ticks / 0.3));
+        var start = new DateTime(1900, 1, 1);
+        if (b.Length == 4)
+            return start.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
+        return start.AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
     }
 }

@@ -36,7 +36,7 @@ namespace RenlaBex.Tests
         [Test, Timeout(60000)]
         public void ChangePasswordStoresTheNewPasswordOnlyWhenTheOldOneAndTheConfirmationFit()
         {
-            string user = Db.AddUser("pw", false);
+            string user = Db.AddUser("pw" + DateTime.Now.Ticks, false);
             var main = Driver.Start(user, user);
             Assert.AreEqual(Db.UserId(user), Program.iUserId);
 
@@ -61,13 +61,13 @@ namespace RenlaBex.Tests
             Assert.IsFalse(Authenticate(main, "Settings", 1));
             main.Dispose();
 
-            string plain = Db.AddUser("noimport", false);
+            string plain = Db.AddUser("noimport" + DateTime.Now.Ticks, false);
             main = Driver.Start(plain, plain);
             Assert.IsFalse(Authenticate(main, "ImportData", 1));
             Assert.IsFalse(Authenticate(main, "UserLog", 1));
             main.Dispose();
 
-            string importer = Db.AddUser("import", true);
+            string importer = Db.AddUser("import" + DateTime.Now.Ticks, true);
             main = Driver.Start(importer, importer);
             Assert.IsTrue(Authenticate(main, "ImportData", 0));
             Assert.IsFalse(Authenticate(main, "TruncateData", 1));
@@ -118,10 +118,9 @@ namespace RenlaBex.Tests
         }
 
         /// <summary>A new user whose password is its name, as User Master makes them.</summary>
-        public static string AddUser(string prefix, bool canImport)
+        public static string AddUser(string user, bool canImport)
         {
             Program.ConnectionString = Connection();
-            string user = prefix.Length > 12 ? prefix : prefix + DateTime.Now.Ticks;
             Dal.RunSqlCommand("INSERT INTO User_Master (User_Name,Password,Can_Import_Data) Values('" + user + "',EncryptByPassPhrase('PASSPHRASE_PLACEHOLDER','" + user + "'),'" + canImport + "')");
             return user;
         }

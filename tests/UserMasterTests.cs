@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -72,7 +73,8 @@ namespace RenlaBex.Tests
         {
             string user = "zz" + DateTime.Now.Ticks + "edit";
             Db.AddUser(user, false);
-            DataTableNames names = new DataTableNames();
+            List<string> names = Dal.GetDataTable("SELECT User_Name FROM User_Master ORDER BY User_Name").Rows
+                .Cast<System.Data.DataRow>().Select(row => row[0].ToString()).ToList();
             Click("btnCancel");
             Assert.AreEqual(names[0], Shown);
             Click("btnNext");
@@ -137,8 +139,7 @@ namespace RenlaBex.Tests
         [Test, Timeout(60000)]
         public void SearchFindsByNameWithEachConditionAndByPermission()
         {
-            string user = "search" + DateTime.Now.Ticks;
-            Db.AddUser(user, true);
+            string user = Db.AddUser("search" + DateTime.Now.Ticks, true);
             Click("btnCancel");
             Click("btnSearch");
             Assert.IsTrue(Driver.Get<Panel>(form, "pnlSearch").Visible);
@@ -187,16 +188,6 @@ namespace RenlaBex.Tests
             }
             Driver.Click(form, "btnFind");
             return Shown;
-        }
-
-        /// <summary>The user names in the order User Master shows them.</summary>
-        class DataTableNames : List<string>
-        {
-            public DataTableNames()
-            {
-                foreach (System.Data.DataRow row in Dal.GetDataTable("SELECT User_Name FROM User_Master ORDER BY User_Name").Rows)
-                    Add(row[0].ToString());
-            }
         }
     }
 }

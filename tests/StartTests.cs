@@ -67,6 +67,15 @@ namespace RenlaBex.Tests
         }
 
         [Test, Timeout(60000)]
+        public void ExitClosesTheMainWindow()
+        {
+            var main = Driver.Start(Program.SuperAdminUserName, Program.SuperAdminPassword);
+            Driver.Run(() => Driver.Menu(main, "exitToolStripMenuItem"));
+            Assert.IsFalse(main.Visible);
+            Assert.IsFalse(Application.OpenForms.OfType<MainFrom>().Contains(main));
+        }
+
+        [Test, Timeout(60000)]
         public void AboutShowsTheAssemblysProductAndVersion()
         {
             var main = Driver.Start(Program.SuperAdminUserName, Program.SuperAdminPassword);

@@ -207,12 +207,14 @@ namespace RenlaBex
         }
 
         /// <summary>
-        /// Closing the dialog without signing in ends the program.
+        /// Closing the dialog without signing in ends the program. The main window is still in its
+        /// Load then, so the process ends here rather than through Application.Exit, which would
+        /// dispose the window that Application.Run is about to show.
         /// </summary>
         private void Login_FormClosed(object sender, FormClosedEventArgs e)
         {
             if (!isSignedIn)
-                Application.Exit();
+                Environment.Exit(0);
         }
 
         public void DisplayError(string msg)

@@ -61,6 +61,8 @@ sealed class Server
         };
         foreach (string command in setup)
             using (var c = new NpgsqlCommand(command, connection)) c.ExecuteNonQuery();
+        // On a new database citext did not exist when this login's type list was read.
+        connection.ReloadTypes();
 
         foreach (Statement statement in statements)
             Run(statement, connection);

@@ -67,6 +67,22 @@ namespace RenlaBex.Tests
         }
 
         [Test, Timeout(60000)]
+        public void CancelOnLoginEndsTheProgramsMessageLoop()
+        {
+            var main = new MainFrom();
+            var texts = Driver.Run(() => Application.Run(main), form =>
+            {
+                if (form is Login)
+                {
+                    Driver.Click(form, "btnOK");
+                    Driver.Click(form, "btnCancel");
+                }
+            });
+            CollectionAssert.AreEqual(new[] { "User name can not be left blank." }, texts);
+            Assert.IsTrue(main.IsDisposed);
+        }
+
+        [Test, Timeout(60000)]
         public void ExitClosesTheMainWindow()
         {
             var main = Driver.Start(Program.SuperAdminUserName, Program.SuperAdminPassword);

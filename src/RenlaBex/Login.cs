@@ -208,13 +208,19 @@ namespace RenlaBex
 
         /// <summary>
         /// Closing the dialog without signing in ends the program. The main window is still in its
-        /// Load then, so the process ends here rather than through Application.Exit, which would
-        /// dispose the window that Application.Run is about to show.
+        /// Load then, so Application.Exit waits until the message loop is idle, after the window
+        /// has finished its Load.
         /// </summary>
         private void Login_FormClosed(object sender, FormClosedEventArgs e)
         {
             if (!isSignedIn)
-                Environment.Exit(0);
+                Application.Idle += ExitWhenIdle;
+        }
+
+        private void ExitWhenIdle(object sender, EventArgs e)
+        {
+            Application.Idle -= ExitWhenIdle;
+            Application.Exit();
         }
 
         public void DisplayError(string msg)

@@ -140,6 +140,7 @@ public class ELVAROComboBox : ComboBox
 
                     Pen p = new Pen(this.Enabled ? this.BackColor : SystemColors.Control, 2.0f);
                     g.DrawRectangle(p, new Rectangle(2, 2, this.Width - 3, Height - 3));
+                    p.Dispose();
 
                     PaintFlatDropDown(this, g);
                     PaintFlatControlBorder(this, g);  // Control appears as a flat control with a 1-pixel black border.
@@ -270,7 +271,7 @@ public class ELVAROComboBox : ComboBox
                 columnNames[i] = displayName;
             }
         }
-        catch { } // NullReferenceException
+        catch { columnWidths = new float[0]; columnNames = new string[0]; } // NullReferenceException
     }
 
     /// <summary>
@@ -333,6 +334,7 @@ public class ELVAROComboBox : ComboBox
         Rectangle rectangle = e.Bounds;
 
         e.DrawBackground();
+        if (e.Index < 0) return;
 
         int left = 0;
 
@@ -404,6 +406,7 @@ public class ELVAROComboBox : ComboBox
 
     protected override void OnEnabledChanged(EventArgs e)
     {
+        base.OnEnabledChanged(e);
         if (Enabled)
         {
             DropDownStyle = ComboBoxStyle.DropDown;

@@ -95,7 +95,7 @@ partial class ELVARODateTimePicker
             if (value == "")
                 dtpDate.Value = DateTime.Now;
             else
-                dtpDate.Value = Convert.ToDateTime(value);
+                dtpDate.Value = DateTime.ParseExact(value, "d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 

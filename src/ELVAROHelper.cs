@@ -85,7 +85,8 @@ public static string DateToStringDate(string date)
 {
 	if(date.Length >8)
 	{
-		date = date.Substring(0,date.LastIndexOf(" "));
+		if(date.LastIndexOf(" ") >= 0)
+			date = date.Substring(0,date.LastIndexOf(" "));
 		string[] dmy = date.Split('/');
 		
 		if(dmy.Length != 3)
@@ -528,7 +529,8 @@ public static int StringToInt(string Value)
 			return 0;
 		}
 	}
-	return System.Convert.ToInt32(Value);
+	int result;
+	return int.TryParse(Value, out result) ? result : 0;
 }
 
 public static string SubString(string str, int nStartPos, int nEndPos)

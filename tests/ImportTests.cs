@@ -68,11 +68,11 @@ namespace RenlaBex.Tests
         }
 
         [Test, Timeout(90000)]
-        public void DatewiseModeInsertsEveryLine()
+        public void DatewiseModeInsertsEveryLineAndANumberThatIsNoWholeNumberAsZero()
         {
-            string status = Import(true, Header, "11,5550001,P1,A,1", "13,5550001,P3,C,3");
-            Assert.AreEqual("2 Records(s) processed from file F successfully!!", status);
-            CollectionAssert.AreEqual(new[] { "11,5550001,P1,A,1", "13,5550001,P3,C,3" }, Rows());
+            string status = Import(true, Header, "11,5550001,P1,A,1", "13,5550001,P3,C,3", "1.5,5550004,P4,D,-");
+            Assert.AreEqual("3 Records(s) processed from file F successfully!!", status);
+            CollectionAssert.AreEqual(new[] { "11,5550001,P1,A,1", "13,5550001,P3,C,3", "0,5550004,P4,D,0" }, Rows());
         }
 
         [Test, Timeout(90000)]

@@ -34,6 +34,7 @@ namespace RenlaBex.Tests
             Dal.InsertUserLog("Today " + mark);
             Dal.RunSqlCommand("INSERT INTO User_Log(Log_Date,User_Id,Log_Desc) Values('01/15/2020 10:30'," + Program.iUserId + ",'Old " + mark + "')");
             Dal.RunSqlCommand("INSERT INTO User_Log(Log_Date,User_Id,Log_Desc) Values('01/16/2020',1000,'Super " + mark + "')");
+            Dal.RunSqlCommand("INSERT INTO User_Log(Log_Date,User_Id,Log_Desc) Values('02/03/2020 18:00'," + Program.iUserId + ",'Late " + mark + "')");
 
             Form form = Driver.Child(main, "userLogToolStripMenuItem");
             ComboBox users = Driver.Get<ComboBox>(form, "User_Id");
@@ -49,8 +50,9 @@ namespace RenlaBex.Tests
 
             from.MDYText = "01/15/2020";
             CollectionAssert.AreEqual(new[] { "15/01/2020|ADMIN|Old " + mark }, Query(form));
-            to.MDYText = "12/31/2020";
-            CollectionAssert.AreEqual(new[] { "15/01/2020|ADMIN|Old " + mark, "16/01/2020||Super " + mark }, Query(form));
+            // The to-date takes in its whole day; rows come by date, not by their dd/mm/yyyy text.
+            to.MDYText = "02/03/2020";
+            CollectionAssert.AreEqual(new[] { "15/01/2020|ADMIN|Old " + mark, "16/01/2020||Super " + mark, "03/02/2020|ADMIN|Late " + mark }, Query(form));
 
             users.SelectedIndex = 1;
             CollectionAssert.AreEqual(new[] { "16/01/2020||Super " + mark }, Query(form));

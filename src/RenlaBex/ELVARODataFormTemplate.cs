@@ -139,7 +139,7 @@ namespace RenlaBex {
         }
         public virtual void GetData(string Condition) {
             try {
-                if (!string.IsNullOrEmpty(SqlString)) dtMain = ELVAROSqlServerDALObj.GetDataTable("SELECT * FROM (" + Condition + ") as " + zTableName + " WHERE Row_No = " + currentPosition.ToString());
+                if (!string.IsNullOrEmpty(SqlString)) dtMain = ELVAROSqlServerDALObj.GetDataTable("SELECT * FROM (SELECT *, Row_Number() OVER (ORDER BY Row_No) Found_No FROM (" + SqlString + ") as " + zTableName + " WHERE 1 = 1 " + Condition + ") as " + zTableName + " WHERE Found_No = " + currentPosition.ToString());
                 else if (!string.IsNullOrEmpty(zTableName)) dtMain = ELVAROSqlServerDALObj.GetDataTable("SELECT * FROM (SELECT *,Convert(int, time_stamp) Row_Id, Row_Number() OVER (ORDER BY " + zOrderBy + ") Row_No FROM " + zTableName + " WHERE 1 = 1 " + Condition + " ) AS " + zTableName + " WHERE Row_No = " + currentPosition.ToString());
             } catch (Exception ex1) {
                 MessageBox.Show("Error: " + ex1.Message, "Errors", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -389,7 +389,7 @@ namespace RenlaBex {
                                     sCondition = sCondition + " AND " + zTableName + "." + ELVAROTextBoxTemp.zDataValueMember + " LIKE '%" + ELVAROTextBoxTemp.SQLText.Replace("'", "''") + "%'";
                             } else if (ELVAROChildControl is ELVAROComboBox) {
                                 ELVAROComboBoxTemp = (ELVAROComboBox)ELVAROChildControl;
-                                if (Convert.ToInt32(Convert.ToString(ELVAROComboBoxTemp.SelectedValue)) > 0)
+                                if (ELVAROHelper.StringToInt(Convert.ToString(ELVAROComboBoxTemp.SelectedValue)) > 0)
                                     sCondition = sCondition + " AND " + zTableName + "." + ELVAROComboBoxTemp.zDataValueMember + "='" + ELVAROComboBoxTemp.SelectedValue.ToString().Trim() + "'";
                             } else if (ELVAROChildControl is ELVARODateTimePicker) {
                                 ELVARODateTimePickerTemp = (ELVARODateTimePicker)ELVAROChildControl;
@@ -410,7 +410,7 @@ namespace RenlaBex {
                                             sCondition = sCondition + " AND " + zTableName + "." + ELVAROTextBoxTemp.zDataValueMember + " LIKE '%" + ELVAROTextBoxTemp.SQLText.Replace("'", "''") + "%'";
                                     } else if (ELVAROChildControl is ELVAROComboBox) {
                                         ELVAROComboBoxTemp = (ELVAROComboBox)ELVAROChildControl;
-                                        if (Convert.ToInt32(Convert.ToString(ELVAROComboBoxTemp.SelectedValue)) > 0)
+                                        if (ELVAROHelper.StringToInt(Convert.ToString(ELVAROComboBoxTemp.SelectedValue)) > 0)
                                             sCondition = sCondition + " AND " + zTableName + "." + ELVAROComboBoxTemp.zDataValueMember + "='" + ELVAROComboBoxTemp.SelectedValue.ToString().Trim() + "'";
                                     } else if (ELVAROChildControl is ELVARODateTimePicker) {
                                         ELVARODateTimePickerTemp = (ELVARODateTimePicker)ELVAROChildControl;
@@ -768,6 +768,7 @@ namespace RenlaBex {
                 }
             }
             dtTemp = ELVAROSqlServerDALObj.SortDataTable(dtTemp, "TabIndex");
+            sSQLString = "";
             foreach (DataRow dRow in dtTemp.Rows) {
                 if (!string.IsNullOrEmpty(sSQLString)) sSQLString = sSQLString + ",";
                 sSQLString = sSQLString + "[" + dRow["DbFieldName"].ToString().Replace(" ", "_") + "]";

@@ -61,6 +61,7 @@ namespace RenlaBex
 
         public void startuploading()
         {
+            SqlConnection conn = null;
             try
             {
                 updateProgressBar(1);
@@ -83,6 +84,7 @@ namespace RenlaBex
                 updateProgressBar(1);
 
                 myOleDbDataAdaptor.Fill(customerInformationData);
+                oledbConnection.Close();
                 updateProgressBar(1);
 
                 int fileLines = File.ReadAllLines(CSVFilePath).Length;
@@ -186,7 +188,7 @@ namespace RenlaBex
                 int reccount = 0;
                 string strErrorMsg = string.Empty;
 
-                SqlConnection conn = new SqlConnection(SettingsDAL.ConnectionString(out strErrorMsg));
+                conn = new SqlConnection(SettingsDAL.ConnectionString(out strErrorMsg));
                 if (!string.IsNullOrEmpty(strErrorMsg))
                 {
                     traceMessage(strErrorMsg);
@@ -327,6 +329,11 @@ namespace RenlaBex
             catch (Exception ex)
             {
                 traceMessage("Error : " + ex.Message);
+            }
+            finally
+            {
+                if (conn != null)
+                    conn.Close();
             }
         }
 

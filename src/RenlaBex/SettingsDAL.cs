@@ -17,6 +17,7 @@ namespace RenlaBex
             if (String.IsNullOrEmpty(sDatabaseServerName))
             {
                 sError = "Invalid setting!!Database server name is blank.";
+                regDatabase.Close();
                 return string.Empty;
             }
 
@@ -26,6 +27,7 @@ namespace RenlaBex
             if (String.IsNullOrEmpty(sDatabaseUserId))
             {
                 sError = "Invalid setting!!User id is blank.";
+                regDatabase.Close();
                 return string.Empty;
             }
             sDatabaseUserId = EncryptString(sDatabaseUserId);
@@ -34,6 +36,7 @@ namespace RenlaBex
             if (String.IsNullOrEmpty(sDatabasePassword))
             {
                 sError = "Invalid setting!!Password is blank.";
+                regDatabase.Close();
                 return string.Empty;
             }
 
@@ -43,6 +46,7 @@ namespace RenlaBex
             if (String.IsNullOrEmpty(sDatabaseName))
             {
                 sError = "Invalid setting!!Database name is blank.";
+                regDatabase.Close();
                 return string.Empty;
             }
 
@@ -63,6 +67,7 @@ namespace RenlaBex
             if (String.IsNullOrEmpty(sName))
             {
                 sError = "Invalid setting!!Table name is blank.";
+                regDatabase.Close();
                 return string.Empty;
             }
 
@@ -79,7 +84,10 @@ namespace RenlaBex
             if (!String.IsNullOrEmpty((string)regDatabase.GetValue("Data_Datewise")))
             {
                 if (SettingsDAL.EncryptString((string)regDatabase.GetValue("Data_Datewise")) == "Yes")
+                {
+                    regDatabase.Close();
                     return true;
+                }
             }
 
 

@@ -346,12 +346,13 @@ namespace RenlaBex
 
                 List<SqlParameter> parameters = new List<SqlParameter>();
 
-                // With both dates set, the filter is an inclusive range. With only the from-date
-                // set, it matches that single day by comparing style-101 text (mm/dd/yyyy). With
-                // only the to-date set, it is an upper bound.
+                // With both dates set, the filter is an inclusive range of days. With only the
+                // from-date set, it matches that single day by comparing style-101 text
+                // (mm/dd/yyyy). With only the to-date set, it is an upper bound that takes in the
+                // whole of that day.
                 if (!string.IsNullOrEmpty(Log_Date.MDYText) && !string.IsNullOrEmpty(To_Log_Date.MDYText))
                 {
-                    sSqlQuery = sSqlQuery + " AND Log_Date >=@From_Date AND Log_Date <=@To_Date";
+                    sSqlQuery = sSqlQuery + " AND Log_Date >=@From_Date AND CONVERT(Date,Log_Date) <=@To_Date";
                     parameters.Add(new SqlParameter("@From_Date", Log_Date.MDYText));
                     parameters.Add(new SqlParameter("@To_Date", To_Log_Date.MDYText));
                 }
@@ -362,7 +363,7 @@ namespace RenlaBex
                 }
                 else if (!string.IsNullOrEmpty(To_Log_Date.MDYText))
                 {
-                    sSqlQuery = sSqlQuery + " AND Log_Date <=@To_Date";
+                    sSqlQuery = sSqlQuery + " AND CONVERT(Date,Log_Date) <=@To_Date";
                     parameters.Add(new SqlParameter("@To_Date", To_Log_Date.MDYText));
                 }
 
@@ -383,7 +384,7 @@ namespace RenlaBex
                 }
 
 
-                DataTable dt =  GetLogTable(sSqlQuery + " ORDER BY Log_Date", parameters);
+                DataTable dt =  GetLogTable(sSqlQuery + " ORDER BY User_Log.Log_Date", parameters);
 
                 dataGridView1.DataSource = dt;
 

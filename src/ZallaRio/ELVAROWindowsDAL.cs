@@ -47,7 +47,7 @@ namespace ZallaRio
                             sValue = tCombo.Text.ToString().Trim();
                         }
                         else
-                            sValue = tCombo.SelectedValue.ToString().Trim();
+                            sValue = Convert.ToString(tCombo.SelectedValue).Trim();
                     }
                     else if (c is ELVARODateTimePicker)
                     {
@@ -106,7 +106,7 @@ namespace ZallaRio
                         ELVAROTextBox tText = (ELVAROTextBox)c;
                         if (isClearMode)
                             tText.Text = "";
-                        else
+                        else if (!string.IsNullOrEmpty(tText.zDataValueMember))
                             tText.Text = dtPara.Rows[0][tText.zDataValueMember].ToString();
                     }
                     else if (c is ELVAROLabel)
@@ -114,7 +114,7 @@ namespace ZallaRio
                         ELVAROLabel tText = (ELVAROLabel)c;
                         if (isClearMode)
                             tText.Text = "";
-                        else
+                        else if (!string.IsNullOrEmpty(tText.zDataValueMember))
                             tText.Text = dtPara.Rows[0][tText.zDataValueMember].ToString();
                     }
                     else if (c is ELVAROComboBox)

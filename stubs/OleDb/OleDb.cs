@@ -28,6 +28,11 @@ namespace System.Data.OleDb
             if (!Directory.Exists(Folder))
                 throw new InvalidOperationException("'" + Folder + "' is not a valid path.");
         }
+
+        /// <summary>Nothing stays open between calls: each Fill reads the file and closes it.</summary>
+        public void Close()
+        {
+        }
     }
 
     public sealed class OleDbCommand

@@ -24,7 +24,7 @@ namespace RenlaBex.Wins
 		public bool zIsNumeric
 		{
 			get{return isNumeric;}
-			set{isNumeric=value;}
+			set{isNumeric=value; if(isNumeric) this.TextAlign = HorizontalAlignment.Right;}
 		}
 
 		bool allowDecimal;
@@ -123,7 +123,7 @@ namespace RenlaBex.Wins
 			{
 				if(this.zAllowDecimal && this.Text.Contains(strDec))
 				{
-					if(this.Text.Substring(this.Text.IndexOf(".")+1).Length==this.zDecimalLength && inCarat>this.Text.IndexOf("."))
+					if(this.Text.Substring(this.Text.IndexOf(strDec)+1).Length==this.zDecimalLength && inCarat>this.Text.IndexOf(strDec))
 					{
 						e.Handled=true;
 						Console.Beep();

@@ -7,91 +7,91 @@ namespace RenlaBex {
     public class ELVARODataFormTemplate : Form {
         #region Variable Declaration
         public DataTable dtMain, dtTemp, dtUserRights, dtSearch;
-        private bool b;
+        private bool _RightsDelete;
         public bool zRightsDelete {
-            get { return b; }
-            set { b = value; }
+            get { return _RightsDelete; }
+            set { _RightsDelete = value; }
         }
-        private bool c;
+        private bool _RightsEdit;
         public bool zRightsEdit {
-            get { return c; }
-            set { c = value; }
+            get { return _RightsEdit; }
+            set { _RightsEdit = value; }
         }
-        private bool d;
+        private bool _RightsAdd;
         public bool zRightsAdd {
-            get { return d; }
-            set { d = value; }
+            get { return _RightsAdd; }
+            set { _RightsAdd = value; }
         }
 
 
-        private int f;
+        private int _CurrentPosition;
         public int currentPosition {
-            get { return f; }
-            set { f = value; }
+            get { return _CurrentPosition; }
+            set { _CurrentPosition = value; }
         }
-        private int h;
+        private int _MaximumPosition;
         public int MaximumPosition {
-            get { return h; }
-            set { h = value; }
+            get { return _MaximumPosition; }
+            set { _MaximumPosition = value; }
         }
-        private int i;
+        private int _SearchCurrentPosition;
         public int SearchCurrentPosition {
-            get { return i; }
-            set { i = value; }
+            get { return _SearchCurrentPosition; }
+            set { _SearchCurrentPosition = value; }
         }
 
-        private int j;
+        private int _RowId;
         public int rowId {
-            get { return j; }
-            set { j = value; }
+            get { return _RowId; }
+            set { _RowId = value; }
         }
-        private bool k;
+        private bool _IsAdding;
         public bool isAdding {
-            get { return k; }
-            set { k = value; }
+            get { return _IsAdding; }
+            set { _IsAdding = value; }
         }
-        private bool l;
+        private bool _IsEditing;
         public bool isEditing {
-            get { return l; }
-            set { l = value; }
+            get { return _IsEditing; }
+            set { _IsEditing = value; }
         }
-        private bool n;
+        private bool _IsSearching;
         public bool isSearching {
-            get { return n; }
-            set { n = value; }
+            get { return _IsSearching; }
+            set { _IsSearching = value; }
         }
         public bool isFormKeyPressed = false;
         public bool isAltKeyPressed = false;
 
-        private string o;
+        private string _PrimaryKeyType;
         public string zPrimaryKeyType {
-            get { return o; }
-            set { o = value; }
+            get { return _PrimaryKeyType; }
+            set { _PrimaryKeyType = value; }
         }
-        private string p;
+        private string _PrimaryKeyName;
         public string zPrimaryKeyName {
-            get { return p; }
-            set { p = value; }
+            get { return _PrimaryKeyName; }
+            set { _PrimaryKeyName = value; }
         }
-        private string q;
+        private string _PrimaryKeyValue;
         public string zPrimaryKeyValue {
-            get { return q; }
-            set { q = value; }
+            get { return _PrimaryKeyValue; }
+            set { _PrimaryKeyValue = value; }
         }
-        private string r;
+        private string _OrderBy;
         public string zOrderBy {
-            get { return r; }
-            set { r = value; }
+            get { return _OrderBy; }
+            set { _OrderBy = value; }
         }
-        private string t;
+        private string _TableName;
         public string zTableName {
-            get { return t; }
-            set { t = value; }
+            get { return _TableName; }
+            set { _TableName = value; }
         }
-        private string u;
+        private string _SqlString;
         public string SqlString {
-            get { return u; }
-            set { u = value; }
+            get { return _SqlString; }
+            set { _SqlString = value; }
         }
         #endregion
         private System.ComponentModel.IContainer components = null;
@@ -376,7 +376,6 @@ namespace RenlaBex {
         }
 
         public string GetSQLSearchQuery(Form frmDataForm) {
-            string sSQLString = string.Empty, Parameter = string.Empty, strCompare_Mode = string.Empty, strCompare_Type = string.Empty, strCompare_DateFrom = string.Empty, strCompare_DateTo = string.Empty, strCompare_Logic = string.Empty;
             ELVAROTextBox ELVAROTextBoxTemp; ELVAROComboBox ELVAROComboBoxTemp; ELVARODateTimePicker ELVARODateTimePickerTemp;
             string sCondition = "";
             foreach (Control ELVAROControl in frmDataForm.Controls) {
@@ -427,7 +426,7 @@ namespace RenlaBex {
         }
         public string GetInertSQLQuery(Form frmDataForm) {
             string sDataValueMember = string.Empty, sDataValueMemberType = string.Empty, sSQLString = string.Empty;
-            string sFieldNames = string.Empty, sValue = string.Empty, sValues = string.Empty, Parameter = string.Empty, strCompare_Mode = string.Empty, strCompare_Type = string.Empty, strCompare_DateFrom = string.Empty, strCompare_DateTo = string.Empty, strCompare_Logic = string.Empty;
+            string sFieldNames = string.Empty, sValue = string.Empty, sValues = string.Empty, Parameter = string.Empty;
             ELVAROTextBox ELVAROTextBoxTemp; ELVAROComboBox ELVAROComboBoxTemp; ELVARODateTimePicker ELVARODateTimePickerTemp; ELVAROLabel ELVAROLabelTemp; ELVAROCheckBox ELVAROCheckBoxTemp;
             foreach (Control ELVAROControl in frmDataForm.Controls) {
                 if (ELVAROControl is Panel && (ELVAROControl.Name != "pnlSearch")) {
@@ -447,7 +446,7 @@ namespace RenlaBex {
                                 ELVAROComboBoxTemp = (ELVAROComboBox)ELVAROChildControl;
                                 sDataValueMember = ELVAROComboBoxTemp.zDataValueMember;
                                 sDataValueMemberType = ELVAROComboBoxTemp.zDataValueMemberType;
-                                if (string.IsNullOrEmpty(ELVAROComboBoxTemp.zValueMember)) Parameter = ELVAROComboBoxTemp.Text.ToString().Trim();
+                                if (string.IsNullOrEmpty(ELVAROComboBoxTemp.zValueMember)) Parameter = ELVAROComboBoxTemp.Text.Trim();
                                 else if (!string.IsNullOrEmpty(Convert.ToString(ELVAROComboBoxTemp.SelectedValue))) Parameter = ELVAROComboBoxTemp.SelectedValue.ToString().Trim();
                                 else Parameter = "";
                             } else if (ELVAROChildControl is ELVARODateTimePicker) {
@@ -489,7 +488,7 @@ namespace RenlaBex {
                                         ELVAROComboBoxTemp = (ELVAROComboBox)ELVAROChildControl;
                                         sDataValueMember = ELVAROComboBoxTemp.zDataValueMember;
                                         sDataValueMemberType = ELVAROComboBoxTemp.zDataValueMemberType;
-                                        if (string.IsNullOrEmpty(ELVAROComboBoxTemp.zValueMember)) Parameter = ELVAROComboBoxTemp.Text.ToString().Trim();
+                                        if (string.IsNullOrEmpty(ELVAROComboBoxTemp.zValueMember)) Parameter = ELVAROComboBoxTemp.Text.Trim();
                                         else if (!string.IsNullOrEmpty(Convert.ToString(ELVAROComboBoxTemp.SelectedValue))) Parameter = ELVAROComboBoxTemp.SelectedValue.ToString().Trim();
                                         else Parameter = "";
                                     } else if (ELVAROChildControl is ELVARODateTimePicker) {
@@ -520,7 +519,7 @@ namespace RenlaBex {
         }
         public string GetUpdateSQLQuery(Form frmDataForm, string sKeyFieldValue) {
             string sDataValueMember = string.Empty, sDataValueMemberType = string.Empty, sSQLString = string.Empty;
-            string sFieldNames = string.Empty, sValues = string.Empty, UpdateString = string.Empty, Parameter = string.Empty, strCompare_Mode = string.Empty, strCompare_Type = string.Empty, strCompare_DateFrom = string.Empty, strCompare_DateTo = string.Empty, strCompare_Logic = string.Empty;
+            string sValues = string.Empty, UpdateString = string.Empty, Parameter = string.Empty;
             ELVAROTextBox ELVAROTextBoxTemp; ELVAROComboBox ELVAROComboBoxTemp; ELVARODateTimePicker ELVARODateTimePickerTemp; ELVAROLabel ELVAROLabelTemp;
             ELVAROCheckBox ELVAROCheckBoxTemp;
             foreach (Control ELVAROControl in frmDataForm.Controls) {
@@ -541,9 +540,9 @@ namespace RenlaBex {
                                 ELVAROComboBoxTemp = (ELVAROComboBox)ELVAROChildControl;
                                 sDataValueMember = ELVAROComboBoxTemp.zDataValueMember;
                                 sDataValueMemberType = ELVAROComboBoxTemp.zDataValueMemberType;
-                                if (sDataValueMemberType == "C") Parameter = ELVAROComboBoxTemp.Text.ToString().Trim();
-                                else if (string.IsNullOrEmpty(ELVAROComboBoxTemp.zValueMember)) Parameter = ELVAROComboBoxTemp.Text.ToString().Trim();
-                                else if (string.IsNullOrEmpty(Convert.ToString(ELVAROComboBoxTemp.SelectedValue))) Parameter = ELVAROComboBoxTemp.Text.ToString().Trim();
+                                if (sDataValueMemberType == "C") Parameter = ELVAROComboBoxTemp.Text.Trim();
+                                else if (string.IsNullOrEmpty(ELVAROComboBoxTemp.zValueMember)) Parameter = ELVAROComboBoxTemp.Text.Trim();
+                                else if (string.IsNullOrEmpty(Convert.ToString(ELVAROComboBoxTemp.SelectedValue))) Parameter = ELVAROComboBoxTemp.Text.Trim();
                                 else Parameter = ELVAROComboBoxTemp.SelectedValue.ToString().Trim();
                             } else if (ELVAROChildControl is ELVARODateTimePicker) {
                                 ELVARODateTimePickerTemp = (ELVARODateTimePicker)ELVAROChildControl;
@@ -584,7 +583,7 @@ namespace RenlaBex {
                                         sDataValueMember = ELVAROComboBoxTemp.zDataValueMember;
                                         sDataValueMemberType = ELVAROComboBoxTemp.zDataValueMemberType;
                                         if (string.IsNullOrEmpty(ELVAROComboBoxTemp.zValueMember) || string.IsNullOrEmpty(Convert.ToString(ELVAROComboBoxTemp.SelectedValue)))
-                                            Parameter = ELVAROComboBoxTemp.Text.ToString().Trim(); else Parameter = ELVAROComboBoxTemp.SelectedValue.ToString().Trim();
+                                            Parameter = ELVAROComboBoxTemp.Text.Trim(); else Parameter = ELVAROComboBoxTemp.SelectedValue.ToString().Trim();
                                     } else if (ELVAROChildControl is ELVARODateTimePicker) {
                                         ELVARODateTimePickerTemp = (ELVARODateTimePicker)ELVAROChildControl;
                                         sDataValueMember = ELVARODateTimePickerTemp.zDataValueMember;

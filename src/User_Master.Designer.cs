@@ -649,9 +649,9 @@ partial class User_Master
         this.zRightsEdit = true;
         this.zTableName = "User_Master";
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.User_Master_FormClosing);
-        this.Load += new System.EventHandler(this.CampaignMaster_Load);
-        this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Rent_Scheme_KeyDown);
-        this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.CampaignMaster_KeyPress);
+        this.Load += new System.EventHandler(this.User_Master_Load);
+        this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.User_Master_KeyDown);
+        this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.User_Master_KeyPress);
         ((System.ComponentModel.ISupportInitialize)(this.dtMain)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.dtTemp)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.dtSearch)).EndInit();

@@ -14,7 +14,7 @@ public partial class User_Master : ELVARODataFormTemplate
         InitializeComponent();
     }
 
-    private void CampaignMaster_Load(object sender, EventArgs e)
+    private void User_Master_Load(object sender, EventArgs e)
     {
         try
         {
@@ -23,7 +23,7 @@ public partial class User_Master : ELVARODataFormTemplate
 
             if (!String.IsNullOrEmpty(ErrorString))
             {
-                MessageBox.Show(ErrorString, "RenlaBex", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(ErrorString, RenlaBex.Program.SoftwareName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
@@ -203,15 +203,14 @@ public partial class User_Master : ELVARODataFormTemplate
         ToggleEnableFormControls(flag, panel1);
     }
 
-    private void CampaignMaster_KeyPress(object sender, KeyPressEventArgs e)
+    private void User_Master_KeyPress(object sender, KeyPressEventArgs e)
     {
         if (e.KeyChar == 27)
         {
             if (isAdding || isEditing)
             {
-                DialogResult MsgResult;
-                MsgResult = MessageBox.Show("Are you sure want to cancel?", RenlaBex.Program.SoftwareName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-                if (MsgResult.ToString() == "Yes")
+                DialogResult MsgResult = MessageBox.Show("Are you sure want to cancel?", RenlaBex.Program.SoftwareName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                if (MsgResult == DialogResult.Yes)
                 {
                     isFormKeyPressed = true;
                     ButtonCommand("Cancel");
@@ -288,7 +287,7 @@ public partial class User_Master : ELVARODataFormTemplate
                             if (TempChildControl is ELVAROComboBox)
                             {
                                 ELVAROComboBox TempComboBox = (ELVAROComboBox)TempChildControl;
-                                if (TempComboBox.zDataValueMember.ToLower() == Search_In.Text.ToString().Replace(" ", "_").ToLower())
+                                if (TempComboBox.zDataValueMember.ToLower() == Search_In.Text.Replace(" ", "_").ToLower())
                                 {
                                     if (!String.IsNullOrEmpty(TempComboBox.zDataSource) && !String.IsNullOrEmpty(TempComboBox.zValueMember) && !String.IsNullOrEmpty(TempComboBox.zDisplayMember))
                                         BindComboBox(ref Search_ForCombo, TempComboBox.zDisplayMember, TempComboBox.zValueMember, TempComboBox.zDataSource);
@@ -366,13 +365,13 @@ public partial class User_Master : ELVARODataFormTemplate
             case "Find":
                 SQLCondition = "";
                 string searchColumn = Search_In.GetItemText(Search_In.SelectedItem).Replace(" ", "_");
-                if (Search_In.SelectedValue.ToString() == "Datetime" && Search_For_DTP.Visible.ToString() == "True")
+                if (Search_In.SelectedValue.ToString() == "Datetime" && Search_For_DTP.Visible)
                     SQLCondition = SQLCondition + " AND Convert(VARCHAR," + zTableName + "." + searchColumn + ",103) = '" + Search_For_DTP.Text + "'";
-                else if (Search_In.SelectedValue.ToString() == "Combobox" && Search_ForCombo.Visible.ToString() == "True" && Search_ForCombo.Text != "--Select--" && Search_ForCombo.Text != "" && Search_ForCombo.SelectedValue != null)
+                else if (Search_In.SelectedValue.ToString() == "Combobox" && Search_ForCombo.Visible && Search_ForCombo.Text != "--Select--" && Search_ForCombo.Text != "" && Search_ForCombo.SelectedValue != null)
                     SQLCondition = SQLCondition + " AND " + zTableName + "." + searchColumn + " = '" + Search_ForCombo.SelectedValue.ToString().Replace("'", "''") + "'";
-                else if (Search_In.SelectedValue.ToString() == "Combobox" && Search_ForCombo.Visible.ToString() == "True" && Search_ForCombo.Text != "--Select--" && Search_ForCombo.Text != "")
+                else if (Search_In.SelectedValue.ToString() == "Combobox" && Search_ForCombo.Visible && Search_ForCombo.Text != "--Select--" && Search_ForCombo.Text != "")
                     SQLCondition = SQLCondition + " AND " + zTableName + "." + searchColumn + " = '" + Search_ForCombo.SelectedItem.ToString().Replace("'", "''") + "'";
-                else if (Search_In.SelectedValue.ToString() == "Checkbox" && Search_ForCombo.Visible.ToString() == "True")
+                else if (Search_In.SelectedValue.ToString() == "Checkbox" && Search_ForCombo.Visible)
                 {
                     if (Search_ForCombo.Text == "NULL")
                         SQLCondition = SQLCondition + " AND " + zTableName + "." + searchColumn + " IS NULL ";
@@ -463,7 +462,7 @@ public partial class User_Master : ELVARODataFormTemplate
 
     }
 
-    private void Rent_Scheme_KeyDown(object sender, KeyEventArgs e)
+    private void User_Master_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Alt)
         {
@@ -486,9 +485,8 @@ public partial class User_Master : ELVARODataFormTemplate
         {
             if (isAdding || isEditing)
             {
-                DialogResult MsgResult;
-                MsgResult = MessageBox.Show("Are you sure want to cancel?", RenlaBex.Program.SoftwareName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-                if (MsgResult.ToString() == "Yes")
+                DialogResult MsgResult = MessageBox.Show("Are you sure want to cancel?", RenlaBex.Program.SoftwareName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                if (MsgResult == DialogResult.Yes)
                 {
                     isFormKeyPressed = false;
                     this.ButtonCommand("Cancel");

@@ -299,7 +299,7 @@ namespace RenlaBex
                     // A settings error stops the load, so the user list and dates stay empty.
                     if (!string.IsNullOrEmpty(sErrorString))
                     {
-                        MessageBox.Show(sErrorString, "RenlaBex", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(sErrorString, Program.SoftwareName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }  
                 }
@@ -313,8 +313,8 @@ namespace RenlaBex
                 dt.Rows.InsertAt(dr1, 0);
 
                 dr1 = dt.NewRow();
-                dr1[1] = "SuperAdmin";                
-                dr1[0] = "1000";
+                dr1[1] = Program.SuperAdminUserName;
+                dr1[0] = Program.SuperAdminUserId;
                 dt.Rows.InsertAt(dr1, 1);
                 // Marks the inserted rows as unchanged, so the table holds no pending changes.
                 dt.AcceptChanges();

@@ -30,7 +30,6 @@ namespace RenlaBex
 
         private void btnSelectFile_Click(object sender, EventArgs e)
         {
-            string strFilePath = string.Empty;
             OpenFileDialog dlgSelectFile = new OpenFileDialog();
 
             dlgSelectFile.Filter = "CSV(Comma delimited) (*.csv)|*.csv";
@@ -38,7 +37,7 @@ namespace RenlaBex
             if (dlgSelectFile.ShowDialog() == DialogResult.OK)
             {
                 lblSelectedFileName.Text = dlgSelectFile.SafeFileName;
-                CSVFilePath = strFilePath = dlgSelectFile.FileName;
+                CSVFilePath = dlgSelectFile.FileName;
                 btnUpload.Enabled = true;
             }
         }
@@ -77,7 +76,6 @@ namespace RenlaBex
                 string selectString = @"SELECT TOP 1 * FROM [" + filename + "]";
                 updateProgressBar(1);
                 OleDbConnection oledbConnection = new OleDbConnection(connectionString);
-                OleDbCommand myOleDbCommand = new OleDbCommand(selectString, oledbConnection);
                 OleDbDataAdapter myOleDbDataAdaptor = new OleDbDataAdapter(selectString, oledbConnection);
                 DataTable customerInformationData = new DataTable();
                 oledbConnection.Open();
@@ -101,7 +99,7 @@ namespace RenlaBex
                 bool IsOpstype_Exist = false;
                 string strOpstype_ColName = @"Opstype";
 
-                bool IsPhone_TypetExist = false;
+                bool IsPhone_TypeExist = false;
                 string strPhone_Type_ColName = @"Phone_Type";
 
                 foreach (DataColumn dc in customerInformationData.Columns)
@@ -134,7 +132,7 @@ namespace RenlaBex
 
                     if (dc.ColumnName.ToLower().Replace(" ", "_") == "phone_type")
                     {
-                        IsPhone_TypetExist = true;
+                        IsPhone_TypeExist = true;
                         strPhone_Type_ColName = dc.ColumnName;
                     }
                 }
@@ -163,7 +161,7 @@ namespace RenlaBex
                     return;
                 }
 
-                if (!IsPhone_TypetExist)
+                if (!IsPhone_TypeExist)
                 {
                     traceMessage("Column Phone Type not found!!");
                     return;
@@ -203,7 +201,7 @@ namespace RenlaBex
                 string strSqlStr = "";
 
 
-                bool bcpdone = SettingsDAL.DataDatewise();
+                bool isDataDatewise = SettingsDAL.DataDatewise();
 
                 // FileShare.None fails if another process still has the file open.
                 using (FileStream fs = new FileStream(CSVFilePath, System.IO.FileMode.Open,
@@ -227,23 +225,23 @@ namespace RenlaBex
                             // stripped. Each column is read at the position of its header name. A
                             // quoted field containing a comma shifts the later columns. A short
                             // line throws IndexOutOfRangeException and aborts the import.
-                            string[] temp2 = data.Split(','); // Line of data is entered to a string array.
+                            string[] values = data.Split(','); // Line of data is entered to a string array.
 
                             // Every row gets unique parameter names built from the running record
                             // count, for example "@r12_area" and "@r12_phone". Many statements
                             // therefore share one command without colliding. reccount is never
                             // reset, so names stay unique across flushes as well.
                             string prefix = "@r" + reccount + "_";
-                            cmd.Parameters.AddWithValue(prefix + "area", ELVAROHelper.StringToInt(temp2[iServiceAreaCode]));
-                            cmd.Parameters.AddWithValue(prefix + "phone", temp2[iPhone_No]);
-                            cmd.Parameters.AddWithValue(prefix + "pref", temp2[iPreferences]);
-                            cmd.Parameters.AddWithValue(prefix + "ops", temp2[iOpstype]);
-                            cmd.Parameters.AddWithValue(prefix + "type", ELVAROHelper.StringToInt(temp2[iPhone_Type]));
+                            cmd.Parameters.AddWithValue(prefix + "area", ELVAROHelper.StringToInt(values[iServiceAreaCode]));
+                            cmd.Parameters.AddWithValue(prefix + "phone", values[iPhone_No]);
+                            cmd.Parameters.AddWithValue(prefix + "pref", values[iPreferences]);
+                            cmd.Parameters.AddWithValue(prefix + "ops", values[iOpstype]);
+                            cmd.Parameters.AddWithValue(prefix + "type", ELVAROHelper.StringToInt(values[iPhone_Type]));
 
                             // The mode comes from SettingsDAL.DataDatewise. When it is false, each
                             // row is upserted keyed on Phone_Numbers. When it is true, rows are
                             // inserted directly with no existence check.
-                            if (!bcpdone)
+                            if (!isDataDatewise)
                             {
                                 strSqlStr = strSqlStr + @"If(SELECT Count(1) FROM " + SettingsDAL.TableName(out strErrorMsg) + @" WHERE Phone_Numbers = " + prefix + @"phone) = 0 INSERT INTO " + SettingsDAL.TableName(out strErrorMsg) + @"(Service_Area_Code,Phone_Numbers,Preferences,Opstype,Phone_Type,Up_Date) Values(" + prefix + @"area," + prefix + @"phone," + prefix + @"pref," + prefix + @"ops," + prefix + @"type,GETDATE())  ELSE  UPDATE " + SettingsDAL.TableName(out strErrorMsg) + " SET " +
                                     @"Service_Area_Code = " + prefix + @"area," +
@@ -380,9 +378,7 @@ namespace RenlaBex
             }
             else
             {
-                int temp = progressBar1.Value;
-
-                if (temp + value <= progressBar1.Maximum)
+                if (progressBar1.Value + value <= progressBar1.Maximum)
                     progressBar1.Value = progressBar1.Value + value;
             }
         }

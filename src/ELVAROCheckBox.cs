@@ -83,7 +83,7 @@ class ELVAROCheckBox : CheckBox
     {
         base.OnKeyPress(e);
 
-        if ((int)e.KeyChar == 13)
+        if (e.KeyChar == 13)
             SendKeys.Send("{TAB}");
     }
 
@@ -93,7 +93,7 @@ class ELVAROCheckBox : CheckBox
 
     private void ELVAROCheckBox_KeyPress(object sender, KeyPressEventArgs e)
     {
-        if ((int)e.KeyChar == 13)
+        if (e.KeyChar == 13)
             SendKeys.Send("{TAB}");
     }
 

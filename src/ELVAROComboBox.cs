@@ -69,10 +69,7 @@ public class ELVAROComboBox : ComboBox
 
     static ELVAROComboBox()
     {
-        DropDownButtonWidth = 17;
-
-        int butWidth = ComboInfoHelper.GetComboDropDownWidth();
-        DropDownButtonWidth = butWidth + 2;   // 2 for border
+        DropDownButtonWidth = ComboInfoHelper.GetComboDropDownWidth() + 2;   // 2 for border
     }
 
     float[] columnWidths = new float[0];
@@ -83,8 +80,8 @@ public class ELVAROComboBox : ComboBox
     {
         SetStyle(ControlStyles.DoubleBuffer, true);
         this.EnabledChanged += new EventHandler(OnEnabledChanged);
-        this.Validating += new CancelEventHandler(MyComboBox_Validating);
-        this.Enter += new EventHandler(MultiColumnComboBox_Enter);
+        this.Validating += new CancelEventHandler(ELVAROComboBox_Validating);
+        this.Enter += new EventHandler(ELVAROComboBox_Enter);
     }
 
     protected override void OnKeyPress(KeyPressEventArgs e)
@@ -127,7 +124,7 @@ public class ELVAROComboBox : ComboBox
                     SendPrintClientMsg();                        
                     PaintFlatControlBorder(this, g);
 
-                    m.Result = (System.IntPtr)1;
+                    m.Result = (IntPtr)1;
                     ReleaseDC(m.HWnd, hDC);
                     g.Dispose();
                     break;
@@ -386,19 +383,19 @@ public class ELVAROComboBox : ComboBox
     {
         this.SuspendLayout();
         // 
-        // MyComboBox
+        // ELVAROComboBox
         // 
         this.ResumeLayout(false);
 
     }
 
-    private void MultiColumnComboBox_Enter(object sender, EventArgs e)
+    private void ELVAROComboBox_Enter(object sender, EventArgs e)
     {
         if (this.zDataValueMember == null || this.zDataSource == null)
             return;
     }
 
-    private void MyComboBox_KeyPress(object sender, KeyPressEventArgs e)
+    private void ELVAROComboBox_KeyPress(object sender, KeyPressEventArgs e)
     {
         if (e.KeyChar == '\r')
             SendKeys.Send("{TAB}");
@@ -420,7 +417,7 @@ public class ELVAROComboBox : ComboBox
         }
     }
 
-    private void MyComboBox_Validating(object sender, CancelEventArgs e)
+    private void ELVAROComboBox_Validating(object sender, CancelEventArgs e)
     {
         if (Text != "" && SelectedIndex == -1)
         {

@@ -318,7 +318,7 @@ private static string identifier(string wmiClass, string wmiProperty)
 
 		try
 		{
-			DateTime datVal=new DateTime(ELVAROHelper.StringToInt(parts[2]),ELVAROHelper.StringToInt(parts[1]),ELVAROHelper.StringToInt(parts[0]));
+			new DateTime(ELVAROHelper.StringToInt(parts[2]),ELVAROHelper.StringToInt(parts[1]),ELVAROHelper.StringToInt(parts[0]));
 			flag= true;
 		}
 		catch
@@ -484,7 +484,7 @@ public string SendMail(string To,string From,string Subject,string Body)
 {
 	try
 	{
-		MailMessage mailMessage = new MailMessage();
+		new MailMessage();
 	}
 	catch(Exception ex)
 	{

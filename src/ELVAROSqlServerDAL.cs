@@ -37,7 +37,7 @@ public class ELVAROSqlServerDAL
 
             Connection.Open();
 
-            result = System.Convert.ToInt32(Command.ExecuteNonQuery());
+            result = Command.ExecuteNonQuery();
         }
         return result;
     }
@@ -131,20 +131,18 @@ public class ELVAROSqlServerDAL
     /// Passing true to ToTable keeps only distinct rows. For example, two identical rows plus one
     /// different row give a two-row result.
     /// </summary>
-    internal DataTable SortDataTable(DataTable dtPara, string Filed)
+    internal DataTable SortDataTable(DataTable dtPara, string Field)
     {
-        DataView dataview;
         DataView sortingView = new DataView(dtPara);
-        sortingView.Sort = Filed;
-        dataview = sortingView;
+        sortingView.Sort = Field;
 
-        return dataview.ToTable(true);
+        return sortingView.ToTable(true);
     }
 
     /// <summary>
-    /// The parameter named by s1 must appear in sqlQuery. The byte array is bound as its value.
+    /// The parameter named by parameterName must appear in sqlQuery. The photo is bound as its value.
     /// </summary>
-    internal int insertPhoto(string sqlQuery,string s1, byte[] s2)
+    internal int insertPhoto(string sqlQuery,string parameterName, byte[] photo)
     {
         int result = -1;
 
@@ -153,7 +151,7 @@ public class ELVAROSqlServerDAL
             conn.Open();
 
             SqlCommand cmd = new SqlCommand(sqlQuery, conn);
-            cmd.Parameters.AddWithValue(s1, s2);
+            cmd.Parameters.AddWithValue(parameterName, photo);
 
             result = cmd.ExecuteNonQuery();
         }

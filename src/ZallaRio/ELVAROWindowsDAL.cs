@@ -44,7 +44,7 @@ namespace ZallaRio
                         sDataValueMemberType = tCombo.zDataValueMemberType;
                         if (String.IsNullOrEmpty(tCombo.zValueMember) && tCombo.SelectedValue == null)
                         {
-                            sValue = tCombo.Text.ToString().Trim();
+                            sValue = tCombo.Text.Trim();
                         }
                         else
                             sValue = Convert.ToString(tCombo.SelectedValue).Trim();

@@ -131,7 +131,7 @@ namespace RenlaBex.Wins
 				}
 				else if(zAllowDecimal)
 				{
-					if(this.Text.Length<Convert.ToInt32(this.MaxLength.ToString())-3){}
+					if(this.Text.Length<this.MaxLength-3){}
 					else
 					{
 						e.Handled=true;	

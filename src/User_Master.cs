@@ -131,7 +131,7 @@ public partial class User_Master : ELVARODataFormTemplate
                     {
                         if (isAdding)
                         {
-                            zPrimaryKeyValue = ELVAROSqlServerDALObj.GetString(GetInertSQLQuery(this) + ";SELECT SCOPE_IDENTITY()");
+                            zPrimaryKeyValue = ELVAROSqlServerDALObj.GetString(GetInsertSQLQuery(this) + ";SELECT SCOPE_IDENTITY()");
                             ELVAROSqlServerDALObj.RunSqlCommand("UPDATE User_Master Set Password = EncryptByPassPhrase('PASSPHRASE_PLACEHOLDER','" + User_Name.SQLText + "') WHERE User_Id = " + zPrimaryKeyValue);
                             ELVAROSqlServerDALObj.InsertUserLog("User " + User_Name.SQLText + " Added");
                         }

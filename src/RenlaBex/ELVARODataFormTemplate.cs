@@ -424,7 +424,7 @@ namespace RenlaBex {
             }
             return sCondition;
         }
-        public string GetInertSQLQuery(Form frmDataForm) {
+        public string GetInsertSQLQuery(Form frmDataForm) {
             string sDataValueMember = string.Empty, sDataValueMemberType = string.Empty, sSQLString = string.Empty;
             string sFieldNames = string.Empty, sValue = string.Empty, sValues = string.Empty, Parameter = string.Empty;
             ELVAROTextBox ELVAROTextBoxTemp; ELVAROComboBox ELVAROComboBoxTemp; ELVARODateTimePicker ELVARODateTimePickerTemp; ELVAROLabel ELVAROLabelTemp; ELVAROCheckBox ELVAROCheckBoxTemp;

@@ -312,12 +312,6 @@ namespace RenlaBex
                     strSqlStr = string.Empty;
                 }
 
-
-                if (conn.State != ConnectionState.Closed)
-                    conn.Close();
-
-
-
                 // The success message is written only when every data line (the file's lines less
                 // the header) was processed.
                 if (reccount == fileLines - 1)

@@ -69,6 +69,20 @@ namespace RenlaBex.Tests
         }
 
         [Test, Timeout(60000)]
+        public void CancelTakenFromTheNameBoxAsksAndNoKeepsTheTypedName()
+        {
+            Assert.IsTrue(Driver.Get<Control>(form, "User_Name").Focused);
+            Assert.AreEqual(new[] { "Are you sure want to cancel?" }, Driver.Run(() => Driver.Get<Button>(form, "btnCancel").Select(), DialogResult.Yes));
+            Assert.AreEqual("ADMIN", Shown);
+
+            Click("btnNew");
+            Driver.Set(form, "User_Name", "zed");
+            Assert.AreEqual(new[] { "Are you sure want to cancel?" }, Driver.Run(() => Driver.Get<Button>(form, "btnCancel").Select(), DialogResult.No));
+            Assert.AreEqual("zed", Shown);
+            Assert.IsTrue(Driver.Get<Button>(form, "btnSave").Enabled);
+        }
+
+        [Test, Timeout(60000)]
         public void NavigationFollowsTheNamesAndEditUpdatesOnlyAnUntouchedRowThatIsNotAdmin()
         {
             string user = "zz" + DateTime.Now.Ticks + "edit";

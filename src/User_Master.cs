@@ -481,7 +481,7 @@ public partial class User_Master : ELVARODataFormTemplate
 
     private void User_Name_Leave(object sender, EventArgs e)
     {
-        if (btnCancel.ContainsFocus || ActiveControl == btnCancel)
+        if (ActiveControl == btnCancel)
         {
             if (isAdding || isEditing)
             {
